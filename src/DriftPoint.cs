@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DriftPoint : MonoBehaviour {
+    void OnTriggerExit(Collider other)
+    {
+		if(other.transform.name=="driftpoint"){
+	        MyStatic.Point++;
+		}
+    }
+
+}

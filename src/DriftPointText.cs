@@ -1,0 +1,77 @@
+using UnityEngine;
+using System.Collections;
+
+public class DriftPointText : MonoBehaviour {
+	public UILabel DriftText;
+	public TweenScale TextAnime;
+	public TweenPosition TextPos;
+	bool animstart;
+	Vector3 FirtPos;
+	public UILabel DriftPointShowArena;
+    public Timer myTimer;
+
+	GameObject DriftTextPerfectObj;
+	DriftPointText PeftectText;
+	
+	
+	void Awake(){
+		DriftTextPerfectObj=GameObject.Find("PerfectPoint");
+		PeftectText=DriftTextPerfectObj.GetComponent<DriftPointText>();
+		FirtPos=transform.position;
+		}
+	public void DriftPointTextShow(float[] v){
+		float ptholder = (v[0]*1000f);
+		if(ptholder>200){
+			if(v[0]!=9999.1f){
+			float[] varr22=new float[2];
+			varr22[0]=9999.1f;
+			varr22[1]=0f;
+			PeftectText.DriftPointTextShow(varr22);
+			}
+		}
+	 
+
+		if(v[0]!=9999.1f){
+		int combox2= (int)v[1];
+		MyStatic.DriftErrorPoint=false;
+		if(combox2>0){
+			ptholder*=combox2;
+			DriftText.text=ptholder.ToString("00")+"[ff0000]x"+combox2;
+			}else{
+			DriftText.text=ptholder.ToString("00")+"+n";
+			}
+		TextAnime.delay=0;
+		MyStatic.DriftPoint+=ptholder;
+		if(DriftPointShowArena){
+			myTimer.AddSecond();
+			DriftPointShowArena.text="PT:"+MyStatic.DriftPoint.ToString("00");
+			}
+		}else{
+		    TextAnime.delay=1;
+			TextAnime.duration=0.4f;
+		}
+		transform.position=FirtPos;
+		animstart=true;
+		DriftText.gameObject.SetActive(true);
+		TextAnime.from=new Vector3(0f,0f,0f);
+		TextAnime.to=new Vector3(1f,1f,1f);
+		TextAnime.enabled=true;
+		TextAnime.ResetToBeginning();
+	}
+	public void ReverseText(){
+		if(animstart){
+			animstart=false;
+			TextPos.enabled=true;
+			TextPos.ResetToBeginning();
+			StartCoroutine(ReverseTextW());
+		}
+	}
+	IEnumerator ReverseTextW(){
+		yield return new WaitForSeconds(1f);
+		TextAnime.from=new Vector3(1f,1f,1f);
+		TextAnime.to=new Vector3(0f,0f,0f);
+		TextAnime.delay=0;
+		TextAnime.enabled=true;
+		TextAnime.ResetToBeginning();
+	}
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class KM : MonoBehaviour {
+    public UILabel LB;
+	public UISprite G;
+	float NossVolume=1;
+	
+    void Update()
+    {
+        LB.text =(MyStatic.carspeed*1.4).ToString("00");
+
+		if(MyStatic.carspeed >MyStatic.TopSpeed && NossVolume >=0)
+		{
+			NossVolume-=0.99f*Time.deltaTime;
+			Color mcolor=new Vector4(NossVolume,1,1,1);
+			G.color=mcolor;
+		}
+		else if(NossVolume <1)
+		{
+			NossVolume+=0.99f*Time.deltaTime;
+			Color mcolor=new Vector4(NossVolume,1,1,1);
+			G.color=mcolor;
+		}
+    }
+}
