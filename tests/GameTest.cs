@@ -16,22 +16,21 @@ public abstract class GameTest
 {
 	protected GameTest()
 	{
-		PlayerPrefs.DeleteAll();
 		NewRun();
+		PlayerPrefs.DeleteAll();
 	}
 
-	static List<(FieldInfo field, object value)> start;
+	static readonly List<(FieldInfo field, object value)> start = new[] { typeof(MyStatic), typeof(Engine), typeof(Host) }
+		.SelectMany(t => t.Assembly.GetTypes()).Where(t => !t.IsGenericTypeDefinition).SelectMany(t =>
+		{
+			RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+			return t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+				.Where(f => !f.IsLiteral && !f.IsInitOnly).Select(f => (f, f.GetValue(null)));
+		}).ToList();
 
 	// Every static value back to its start, as when the game is started again; the saved data stays.
 	protected static string NewRun()
 	{
-		start ??= new[] { typeof(MyStatic), typeof(Engine), typeof(Host) }.SelectMany(t => t.Assembly.GetTypes())
-			.Where(t => !t.IsGenericTypeDefinition).SelectMany(t =>
-			{
-				RuntimeHelpers.RunClassConstructor(t.TypeHandle);
-				return t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-					.Where(f => !f.IsLiteral && !f.IsInitOnly).Select(f => (f, f.GetValue(null)));
-			}).ToList();
 		foreach (var (field, value) in start)
 			field.SetValue(null, value is ICollection && !(value is Array) ? Activator.CreateInstance(value.GetType()) : value);
 		return Output(Host.Start);

@@ -32,6 +32,7 @@ namespace GooglePlayGames
 
 		public void ShowLeaderboardUI()
 		{
+			Console.WriteLine("Leaderboards shown");
 			foreach (var s in scores) Console.WriteLine("Leaderboard " + s.Key + ": " + s.Value);
 		}
 	}
