@@ -90,11 +90,11 @@ public static class Host
 	}
 
 	// Gets (value null) or sets the member at the dotted path, from the object of that name (a member of
-	// the object or of its first component that has it) or from the static fields of the class of that name.
+	// the object, active ones first, or of its first component that has it) or from the static fields of the class of that name.
 	static object Member(string name, string path, string[] value)
 	{
 		string[] names = path.Split('.');
-		GameObject g = Engine.objects.FirstOrDefault(o => o.name == name);
+		GameObject g = Engine.objects.OrderBy(o => !o.activeInHierarchy).FirstOrDefault(o => o.name == name);
 		object target = g == null || Find(g.GetType(), names[0]) != null ? g : g.components.First(c => Find(c.GetType(), names[0]) != null);
 		Type type = target?.GetType() ?? Engine.FindType(name);
 		for (int i = 0; ; i++)

@@ -50,5 +50,10 @@ public abstract class GameTest
 
 	protected static string Get(string name, string path) => Run("get " + name + " " + path).Trim();
 
+	protected static void Active(bool active, params string[] names)
+	{
+		foreach (string name in names) Assert.True(Get(name, "activeSelf") == active.ToString(), name);
+	}
+
 	protected static T Find<T>(string name) where T : class => Engine.objects.First(o => o.name == name).GetComponent<T>();
 }
