@@ -147,10 +147,10 @@ public class OpenIABTest : MonoBehaviour
     public void RestoreMyAllItems()
     {
         RestoreItem = true;
-        OpenIAB.queryInventory(new[] {SKU});
         MessageMenu.SetActive(true);
         MessageText.text = Localization.Get("PleaseWait");
         CloseButton.SetActive(false);
+        OpenIAB.queryInventory(new[] {SKU});
     }
 
     private void RestoreItemProc()
