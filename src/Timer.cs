@@ -14,6 +14,7 @@ public class Timer : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
+		MyStatic.StartGame = 0;
 		if (TimeReverse == true) {
 			seconds = 59;
 		}
