@@ -22,20 +22,20 @@ public class MyReplay : MonoBehaviour {
 	private int r;
 
 	/// <summary>
-	/// Recording stores each pose at index Time.frameCount, so the frame count must stay below
-	/// 60000. Playback reads by frames elapsed.
+	/// Recording stores the poses in turn, up to 60000 of them. Playback reads them in turn from
+	/// the first.
 	/// </summary>
 	void FixedUpdate () {
 		if (play == false) {
-			i = Time.frameCount;
+			i++;
 			t_array [i] = replayObj.position;
 			t_array2 [i] = replayObj.localEulerAngles;
 
 		} 
 		else {
-			r = Time.frameCount;
-			transform.position = t_array [r - i];
-			transform.localEulerAngles = t_array2 [r - i];
+			r++;
+			transform.position = t_array [r];
+			transform.localEulerAngles = t_array2 [r];
 		}
 	}
 
