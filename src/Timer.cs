@@ -40,6 +40,10 @@ public class Timer : MonoBehaviour {
 					minutes ++;
 					seconds = 0;
 				}
+				if (seconds < 0 && minutes > 0) {
+					minutes --;
+					seconds += 60;
+				}
 				// Reaching zero sets state 2, which stops this timer and blocks pausing.
 				if (seconds <= 0 && minutes <=0){
 					MyStatic.StartGame = 2;
