@@ -40,7 +40,7 @@ namespace UnityEngine
 		public float distance;
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Canceled }
 
 	public struct Touch
 	{
