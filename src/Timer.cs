@@ -38,7 +38,7 @@ public class Timer : MonoBehaviour {
 				seconds -= Time.deltaTime;
 				if (seconds > 60) {
 					minutes ++;
-					seconds = 0;
+					seconds -= 60;
 				}
 				if (seconds < 0 && minutes > 0) {
 					minutes --;

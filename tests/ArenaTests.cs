@@ -22,14 +22,14 @@ public class ArenaTests : GameTest
 	{
 		Run("load 5", "wait 4.1", "send DriftScore DriftPointTextShow 0.7 0");
 		Assert.Equal("PT:700", Get("PT", "text"));
-		Assert.Equal("Time: 1:00", Get("Timer", "TimeText.text"));
+		Assert.Equal("Time: 1:03", Get("Timer", "TimeText.text"));
 		Run("wait 1");
-		Assert.Equal("Time: 0:59", Get("Timer", "TimeText.text"));
+		Assert.Equal("Time: 1:02", Get("Timer", "TimeText.text"));
 		Run("send DriftScore DriftPointTextShow 0.2 0");
 		Assert.Equal("PT:900", Get("PT", "text"));
-		Run("wait 59.5");
+		Run("wait 66.7");
 		Assert.Equal("1", Get("MyStatic", "StartGame"));
-		Run("wait 0.6");
+		Run("wait 0.4");
 		Assert.Equal("2", Get("MyStatic", "StartGame"));
 	}
 
