@@ -22,18 +22,21 @@ public class MyReplay : MonoBehaviour {
 	private int r;
 
 	/// <summary>
-	/// Recording stores the poses in turn, up to 60000 of them. Playback reads them in turn from
-	/// the first.
+	/// Recording stores the poses in turn until the arrays are full. Playback reads them in turn
+	/// from the first and holds the last.
 	/// </summary>
 	void FixedUpdate () {
 		if (play == false) {
+			if (i == t_array.Length - 1)
+				return;
 			i++;
 			t_array [i] = replayObj.position;
 			t_array2 [i] = replayObj.localEulerAngles;
 
 		} 
 		else {
-			r++;
+			if (r < i)
+				r++;
 			transform.position = t_array [r];
 			transform.localEulerAngles = t_array2 [r];
 		}

@@ -190,22 +190,26 @@ public class RaceTests : GameTest
 	[Fact]
 	public void KeysStopAndStartTimeAndSaveScreenshots()
 	{
-		File.Delete("yeni_resim250.jpg");
+		File.Delete("yeni_resim250.png");
 		Run("load 4", "key F5");
 		Assert.Equal("0", Get("Time", "timeScale"));
 		Run("key F6");
 		Assert.Equal("1", Get("Time", "timeScale"));
-		Assert.Contains("Screenshot yeni_resim250.jpg\nScreenshot yeni_resim251.jpg", Run("key N", "key N"));
-		Assert.True(File.Exists("yeni_resim250.jpg"));
+		Assert.Contains("Screenshot yeni_resim250.png\nScreenshot yeni_resim251.png", Run("key N", "key N"));
+		Assert.True(File.Exists("yeni_resim250.png"));
 	}
 
 	[Fact]
-	public void ReplayFollowsTheRecordedPosesFromTheFirst()
+	public void ReplayFollowsTheRecordedPosesFromTheFirstAndHoldsTheLast()
 	{
 		Run("wait 1", "load 4", "wait 0.1", "set Car transform.position 5 0 0", "wait 0.1", "set Replay play True", "wait 0.02");
 		Assert.Equal("(0.0, 0.5, 0.0)", Get("Replay", "transform.position"));
 		Run("wait 0.1");
 		Assert.Equal("(5.0, 0.0, 0.0)", Get("Replay", "transform.position"));
+		Run("wait 1");
+		Assert.Equal("(5.0, 0.0, 0.0)", Get("Replay", "transform.position"));
+		// Recording stops when the arrays are full; an exception fails the test.
+		Run("load 4", "wait 1201", "set Replay play True", "wait 0.1");
 	}
 
 	[Fact]
