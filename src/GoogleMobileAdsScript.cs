@@ -39,6 +39,12 @@ public class GoogleMobileAdsScript : MonoBehaviour
 			}
 	}
 
+	void OnDestroy()
+	{
+		if(interstitial!=null)
+		interstitial.Destroy();
+	}
+
 public void DisableAds()
 {
 	if(!BuyAdsNotShow)

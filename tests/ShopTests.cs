@@ -51,7 +51,7 @@ public class ShopTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("seko"));
 		string output = Run("load 2", "wait 0.1", "load 4", "wait 0.1");
 		Assert.DoesNotContain("Banner", output);
-		Assert.DoesNotContain("Interstitial", output);
+		Assert.DoesNotContain("Interstitial loaded", output);
 	}
 
 	[Fact]

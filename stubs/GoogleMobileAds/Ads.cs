@@ -44,13 +44,13 @@ namespace GoogleMobileAds.Api
 
 		public bool IsLoaded() => loaded;
 		public void Show() => Print("shown");
+		public void Destroy() => Print("destroyed");
 	}
 
 	public class BannerView : Ad
 	{
 		public BannerView(string adUnitId, AdSize adSize, AdPosition position) : base("Banner") { }
 		public void Hide() => Print("hidden");
-		public void Destroy() => Print("destroyed");
 	}
 
 	public class InterstitialAd : Ad
