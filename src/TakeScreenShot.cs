@@ -21,7 +21,7 @@ public class TakeScreenShot : MonoBehaviour {
 		if (Input.GetKeyDown (KeyCode.N)) {
 			// Supersize 4 saves at four times screen resolution. The counter keeps file names
 			// unique, starting from 250.
-			Application.CaptureScreenshot( "yeni_resim"+start.ToString()+".jpg", 4);
+			Application.CaptureScreenshot( "yeni_resim"+start.ToString()+".png", 4);
 			start ++;
 		}
 	}
