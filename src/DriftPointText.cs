@@ -6,37 +6,37 @@ public class DriftPointText : MonoBehaviour {
 	public TweenScale TextAnime;
 	public TweenPosition TextPos;
 	bool animstart;
-	Vector3 FirtPos;
+	Vector3 FirstPos;
 	public UILabel DriftPointShowArena;
     public Timer myTimer;
 
 	GameObject DriftTextPerfectObj;
-	DriftPointText PeftectText;
+	DriftPointText PerfectText;
 	
 	
 	void Awake(){
 		DriftTextPerfectObj=GameObject.Find("PerfectPoint");
-		PeftectText=DriftTextPerfectObj.GetComponent<DriftPointText>();
-		FirtPos=transform.position;
+		PerfectText=DriftTextPerfectObj.GetComponent<DriftPointText>();
+		FirstPos=transform.position;
 		}
 	public void DriftPointTextShow(float[] v){
 		float ptholder = (v[0]*1000f);
 		if(ptholder>200){
 			if(v[0]!=9999.1f){
-			float[] varr22=new float[2];
-			varr22[0]=9999.1f;
-			varr22[1]=0f;
-			PeftectText.DriftPointTextShow(varr22);
+			float[] perfect=new float[2];
+			perfect[0]=9999.1f;
+			perfect[1]=0f;
+			PerfectText.DriftPointTextShow(perfect);
 			}
 		}
 	 
 
 		if(v[0]!=9999.1f){
-		int combox2= (int)v[1];
+		int combo= (int)v[1];
 		MyStatic.DriftErrorPoint=false;
-		if(combox2>0){
-			ptholder*=combox2;
-			DriftText.text=ptholder.ToString("00")+"[ff0000]x"+combox2;
+		if(combo>0){
+			ptholder*=combo;
+			DriftText.text=ptholder.ToString("00")+"[ff0000]x"+combo;
 			}else{
 			DriftText.text=ptholder.ToString("00")+"+n";
 			}
@@ -50,7 +50,7 @@ public class DriftPointText : MonoBehaviour {
 		    TextAnime.delay=1;
 			TextAnime.duration=0.4f;
 		}
-		transform.position=FirtPos;
+		transform.position=FirstPos;
 		animstart=true;
 		DriftText.gameObject.SetActive(true);
 		TextAnime.from=new Vector3(0f,0f,0f);

@@ -42,33 +42,33 @@ public class FinishMenu : MonoBehaviour {
 	void Start () {
         DriftPointText.text=Localization.Get("DriftPoint")+" : [ff9a19]"+MyStatic.DriftPoint.ToString("00");
 		if(!Arena){
-		string temp1=UseTimeText.text.ToString();
-		temp1=temp1.Replace(Localization.Get("Time")+": ",string.Empty);
-		TimeText.text=Localization.Get("Time")+" : [ff9a19]"+temp1;
-		string temp2=temp1;
-	     temp2=temp2.Replace(":",string.Empty);
-	     temp2=temp2.Replace(" ",string.Empty);
-		float f1=float.Parse(temp2);
-		float v = PlayerPrefs.GetFloat("Track1BestTime", f1);
-		string v2 = PlayerPrefs.GetString("Track1BestTimeText", temp1);
+		string timeText=UseTimeText.text.ToString();
+		timeText=timeText.Replace(Localization.Get("Time")+": ",string.Empty);
+		TimeText.text=Localization.Get("Time")+" : [ff9a19]"+timeText;
+		string timeDigits=timeText;
+	     timeDigits=timeDigits.Replace(":",string.Empty);
+	     timeDigits=timeDigits.Replace(" ",string.Empty);
+		float time=float.Parse(timeDigits);
+		float best = PlayerPrefs.GetFloat("Track1BestTime", time);
+		string bestText = PlayerPrefs.GetString("Track1BestTimeText", timeText);
 		if(MyStatic.BestTime==0){
-		MyStatic.BestTime=f1;
+		MyStatic.BestTime=time;
 		}else{
-		if(MyStatic.BestTime>f1){
-		MyStatic.BestTime=f1;
+		if(MyStatic.BestTime>time){
+		MyStatic.BestTime=time;
 		}
 		}
-		if(f1<=v){
-		PlayerPrefs.SetFloat("Track1BestTime", f1);
-		PlayerPrefs.SetString("Track1BestTimeText", temp1);
-	    BestTimeText.text="[54ff4b]"+Localization.Get("BestTime")+" : [ff9a19]"+temp1;
+		if(time<=best){
+		PlayerPrefs.SetFloat("Track1BestTime", time);
+		PlayerPrefs.SetString("Track1BestTimeText", timeText);
+	    BestTimeText.text="[54ff4b]"+Localization.Get("BestTime")+" : [ff9a19]"+timeText;
 		}else{
-	    BestTimeText.text="[54ff4b]"+Localization.Get("BestTime")+" : [ff9a19]"+v2;
+	    BestTimeText.text="[54ff4b]"+Localization.Get("BestTime")+" : [ff9a19]"+bestText;
 		}
 		}else{
-		float v = PlayerPrefs.GetFloat("ArenaDriftPoint", MyStatic.DriftPoint);
-		if(v>MyStatic.DriftPoint){
-		BestTimeText.text="[54ff4b]"+Localization.Get("BestDrift")+" : [ff9a19]"+v.ToString("00");
+		float best = PlayerPrefs.GetFloat("ArenaDriftPoint", MyStatic.DriftPoint);
+		if(best>MyStatic.DriftPoint){
+		BestTimeText.text="[54ff4b]"+Localization.Get("BestDrift")+" : [ff9a19]"+best.ToString("00");
 		}else{
 		MyScoreScript.SendScoreTrack2Automatic();
 	    BestTimeText.text="[54ff4b]"+Localization.Get("BestDrift")+" : [ff9a19]"+MyStatic.DriftPoint.ToString("00");
@@ -77,7 +77,7 @@ public class FinishMenu : MonoBehaviour {
 		}
         float tempgold = PlayerPrefs.GetFloat("CurrentGold", 0f);
         PlayerPrefs.SetFloat("CurrentGold", (MyStatic.DriftPoint / 3) + tempgold);
-		StartCoroutine(MyMethod());
+		StartCoroutine(BeginGoldCount());
 		
 		
 		
@@ -88,7 +88,7 @@ public class FinishMenu : MonoBehaviour {
 					
 		MyGoogleAds.ShowInterstitial();
 	}
-	IEnumerator MyMethod(){
+	IEnumerator BeginGoldCount(){
 		yield return new WaitForSeconds(1f);
 		begincounter=MyStatic.DriftPoint;
 		MyStatic.DriftPoint=0;

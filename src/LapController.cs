@@ -18,8 +18,8 @@ private Transform nextObj;
 private Transform CarPoint;
 private Transform FinishMenu;
 
-private float first;
-private float control; 
+private float distance;
+private float lastDistance; 
 
 
 	
@@ -43,16 +43,16 @@ void Awake(){
 	
 	    TotalFinish = CheckPointCount * (CheckPointCount + 1) / 2;
 	    nextObj = GameObject.Find("1").transform;
-	    control = Vector3.Distance(CarPoint.position, nextObj.position);
+	    lastDistance = Vector3.Distance(CarPoint.position, nextObj.position);
 	
 
 }
 
 void Update () {
-    first = Vector3.Distance(CarPoint.position, nextObj.position);
-    if (first > control + 40 || first < control - 40)
+    distance = Vector3.Distance(CarPoint.position, nextObj.position);
+    if (distance > lastDistance + 40 || distance < lastDistance - 40)
     {
-        if (control >= first)
+        if (lastDistance >= distance)
         {
             WrongWay.SetActive(false);
         }
@@ -60,7 +60,7 @@ void Update () {
         {
             WrongWay.SetActive(true);
         }
-        control = first;
+        lastDistance = distance;
     }
 }
 
@@ -113,7 +113,7 @@ void OnTriggerEnter(Collider other)
         }
 		
         nextObj = GameObject.Find(next.ToString()).transform;
-        control = Vector3.Distance(CarPoint.position, nextObj.position);
+        lastDistance = Vector3.Distance(CarPoint.position, nextObj.position);
 		
 		
 		

@@ -8,10 +8,10 @@ public class MyCarList : MonoBehaviour {
 	void Awake () {
 		// The saved SelectedCar must be a valid index into List. The same index also picks the car
 		// style.
-		int a = PlayerPrefs.GetInt ("SelectedCar", 0);
-		List[a].SetActive(true);
+		int selectedCar = PlayerPrefs.GetInt ("SelectedCar", 0);
+		List[selectedCar].SetActive(true);
 		mstyle = gameObject.GetComponent<GetMyCarStyle>();
-		mstyle.UpdateCarStyle(a);
+		mstyle.UpdateCarStyle(selectedCar);
 	}
 	
 }

@@ -50,13 +50,13 @@ public class MyGooglePlayManager : MonoBehaviour {
 	public void SendScoreTrack1Automatic() {
 		// A score is sent only when signed in and nonzero. The upload result is ignored.
 		if (Authenticated && MyStatic.BestTime != 0) {
-			Social.ReportScore((int)MyStatic.BestTime*10, Track1LeaderBoard, (bool successx) => { }); 
+			Social.ReportScore((int)MyStatic.BestTime*10, Track1LeaderBoard, (bool success) => { }); 
 		}
 	}
 	
 	public void SendScoreTrack2Automatic() {
 		if (Authenticated && MyStatic.DriftPoint != 0) {
-			Social.ReportScore((int)MyStatic.DriftPoint, Track2LeaderBoard, (bool successx) => { }); 
+			Social.ReportScore((int)MyStatic.DriftPoint, Track2LeaderBoard, (bool success) => { }); 
 		}
 	}
 	 

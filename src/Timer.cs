@@ -59,7 +59,7 @@ public class Timer : MonoBehaviour {
 			// coroutine starts only once.
 			if(Startseconds <= 1F){
 				StartTimeText.text = "[54ff4b]"+Localization.Get("Go");
-				StartCoroutine(MyMethod());
+				StartCoroutine(HideStartTimeText());
 				MyStatic.StartGame = 1;
 			} else {
 				StartTimeText.text = Startseconds.ToString ("0");
@@ -67,7 +67,7 @@ public class Timer : MonoBehaviour {
 		}
 	}
 
-	IEnumerator MyMethod()
+	IEnumerator HideStartTimeText()
 	{
 		yield return new WaitForSeconds(1F);
 		StartTimeText.gameObject.SetActive (false);
