@@ -20,7 +20,7 @@ public class DriftPointText : MonoBehaviour {
 		FirstPos=transform.position;
 		}
 	public void DriftPointTextShow(float[] v){
-		float ptholder = (v[0]*1000f);
+		float ptholder = v[0]*1000f;
 		if(ptholder>200){
 			if(v[0]!=9999.1f){
 			float[] perfect=new float[2];

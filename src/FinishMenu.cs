@@ -42,7 +42,7 @@ public class FinishMenu : MonoBehaviour {
 	void Start () {
         DriftPointText.text=Localization.Get("DriftPoint")+" : [ff9a19]"+MyStatic.DriftPoint.ToString("00");
 		if(!Arena){
-		string timeText=UseTimeText.text.ToString();
+		string timeText=UseTimeText.text;
 		timeText=timeText.Replace(Localization.Get("Time")+": ",string.Empty);
 		TimeText.text=Localization.Get("Time")+" : [ff9a19]"+timeText;
 		string timeDigits=timeText;

@@ -55,8 +55,7 @@ private Color RJantColor;
 	 float bestdriftPoint=PlayerPrefs.GetFloat("ArenaDriftPoint",0.0f);
 	 BestDriftLabel.text=Localization.Get("BestDrift")+" : [ff9a19]"+bestdriftPoint.ToString("00");
 	 GoldSet();
-	 int mmstatu=PlayerPrefs.GetInt("menu_sound",0);
-	 if(mmstatu==0)
+	 if(PlayerPrefs.GetInt("menu_sound",0)==0)
 	 MenuSoundStart();
 	 else
 	 MenuSoundStop();
@@ -177,9 +176,9 @@ private void CarProperties()
 CARPROPERTIES carProp=CarList[selection].GetComponent<CARPROPERTIES>();
 if(carProp)
 {
-SpeedSlider.value=(float)carProp.Speed/(float)carProp.MaxSpeed;
-AccSlider.value=(float)carProp.Acc/(float)carProp.MaxAcc;
-SuspenSlider.value=(float)carProp.Suspension/(float)carProp.MaxSuspension;
+SpeedSlider.value=(float)carProp.Speed/carProp.MaxSpeed;
+AccSlider.value=(float)carProp.Acc/carProp.MaxAcc;
+SuspenSlider.value=(float)carProp.Suspension/carProp.MaxSuspension;
 
 if(carProp.price==0)
 PriceLabel.text=Localization.Get("Price")+": "+Localization.Get("Free");
@@ -320,12 +319,8 @@ public void ColorChangeObject()
 }
 public void ColorPalet(UIButtonColor mColors)
 {
-	Color mhover=Color.black;
-	Color mpressed=Color.black;
-	mhover=new Vector4(mColors.hover.r,mColors.hover.g,mColors.hover.b,mColors.hover.a);
-	mpressed=new Vector4(mColors.pressed.r,mColors.pressed.g,mColors.pressed.b,mColors.pressed.a);
-	Car_Body_Material.color=mhover;
-	Car_Body_Material.SetColor("_ReflectColor",mpressed);
+	Car_Body_Material.color=mColors.hover;
+	Car_Body_Material.SetColor("_ReflectColor",mColors.pressed);
 }
 
 public void ModifyCancel()

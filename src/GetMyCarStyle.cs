@@ -13,8 +13,7 @@ public class GetMyCarStyle : MonoBehaviour {
 
 			if(mystyle!="null")
 			{
-			Color[] mycolors=new Color[6];
-			mycolors=GetMyColor(mystyle);
+			Color[] mycolors=GetMyColor(mystyle);
 			Car_Body_Material.color=mycolors[0];
 			Jant_Material.color=mycolors[1];
 			Disk_Material.color=mycolors[2];

@@ -12,14 +12,12 @@ public class KM : MonoBehaviour {
 		if(MyStatic.carspeed >MyStatic.TopSpeed && NossVolume >=0)
 		{
 			NossVolume-=0.99f*Time.deltaTime;
-			Color mcolor=new Vector4(NossVolume,1,1,1);
-			G.color=mcolor;
+			G.color=new Color(NossVolume,1,1,1);
 		}
 		else if(NossVolume <1)
 		{
 			NossVolume+=0.99f*Time.deltaTime;
-			Color mcolor=new Vector4(NossVolume,1,1,1);
-			G.color=mcolor;
+			G.color=new Color(NossVolume,1,1,1);
 		}
     }
 }

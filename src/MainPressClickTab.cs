@@ -9,9 +9,7 @@ InvokeRepeating("showtexter",1,1);
 
 void showtexter()
 {
-	bool adus=this.gameObject.activeInHierarchy;
-	
-	if(adus)
+	if(this.gameObject.activeInHierarchy)
 	this.gameObject.SetActive(false);
 	else
 	this.gameObject.SetActive(true);

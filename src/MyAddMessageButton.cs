@@ -7,7 +7,7 @@ public string funcname;
 	void Awake()
 	{
 		GameObject car=GameObject.Find("Car");
-		UIButtonMessage comp = gameObject.AddComponent("UIButtonMessage") as UIButtonMessage;
+		UIButtonMessage comp = gameObject.AddComponent<UIButtonMessage>();
 		comp.target=car;
 		comp.functionName=funcname;
 		comp.trigger = UIButtonMessage.Trigger.OnClick;

@@ -12,10 +12,9 @@ public class MyGooglePlayManager : MonoBehaviour {
 	
 	void Start(){
 		PlayGamesPlatform.Activate ();
-		int a = Application.loadedLevel;
 		// Sign-in is only tried in scene 0. After one successful sign-in, the saved flag makes
 		// later sign-ins automatic.
-		if (a == 0) {
+		if (Application.loadedLevel == 0) {
 			int GooglePlayAutoLogin = PlayerPrefs.GetInt ("GooglePlayAutoLogin", 0);
 			if (!Authenticated) { 
 				if (GooglePlayAutoLogin == 1) {
@@ -38,7 +37,7 @@ public class MyGooglePlayManager : MonoBehaviour {
 	
 	public void ShowTrack1HighScore() {  
 		if (Authenticated) {
-			((PlayGamesPlatform) Social.Active).ShowLeaderboardUI();
+			Social.Active.ShowLeaderboardUI();
 		}
 		else {
 			// When signed out, this signs in first, then sends the track 1 score and opens the

@@ -141,5 +141,6 @@ namespace UnityEngine.SocialPlatforms
 	{
 		ILocalUser localUser { get; }
 		void ReportScore(long score, string board, Action<bool> callback);
+		void ShowLeaderboardUI();
 	}
 }
