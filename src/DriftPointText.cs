@@ -53,8 +53,8 @@ public class DriftPointText : MonoBehaviour {
 		transform.position=FirstPos;
 		animstart=true;
 		DriftText.gameObject.SetActive(true);
-		TextAnime.from=new Vector3(0f,0f,0f);
-		TextAnime.to=new Vector3(1f,1f,1f);
+		TextAnime.from=Vector3.zero;
+		TextAnime.to=Vector3.one;
 		TextAnime.enabled=true;
 		TextAnime.ResetToBeginning();
 	}
@@ -68,8 +68,8 @@ public class DriftPointText : MonoBehaviour {
 	}
 	IEnumerator ReverseTextW(){
 		yield return new WaitForSeconds(1f);
-		TextAnime.from=new Vector3(1f,1f,1f);
-		TextAnime.to=new Vector3(0f,0f,0f);
+		TextAnime.from=Vector3.one;
+		TextAnime.to=Vector3.zero;
 		TextAnime.delay=0;
 		TextAnime.enabled=true;
 		TextAnime.ResetToBeginning();

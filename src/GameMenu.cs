@@ -336,7 +336,7 @@ public Color[] GetMyColor(string message)
 		{
 		string[] mycolorcount = message.Split(new char[] { ',' });
 		
-			Color mycolor= new Color(1,1,1,1);;
+			Color mycolor= Color.white;
 			Color[] colors = new Color[6];
 	
 		foreach (string mycolors in mycolorcount)
@@ -449,21 +449,21 @@ public string GetColorString(Color mcolor,string code)
 	
 public void ChangeColoredButton(bool DefaultButton=false)
 {
-TrackButton.defaultColor=new Color(1,1,1,1);
-CarButton.defaultColor=new Color(1,1,1,1);
-GarageButton.defaultColor=new Color(1,1,1,1);
-OptionButton.defaultColor=new Color(1,1,1,1);
+TrackButton.defaultColor=Color.white;
+CarButton.defaultColor=Color.white;
+GarageButton.defaultColor=Color.white;
+OptionButton.defaultColor=Color.white;
 
 if(DefaultButton)
 TrackButton.defaultColor=new Color(1,0.4f,0.4f,1);
 else if(UIButton.current.name=="TrackButton")
-TrackButton.defaultColor=new Color(TrackButton.pressed.r,TrackButton.pressed.g,TrackButton.pressed.b,TrackButton.pressed.a);
+TrackButton.defaultColor=TrackButton.pressed;
 else if(UIButton.current.name=="CarButton")
-CarButton.defaultColor=new Color(CarButton.pressed.r,CarButton.pressed.g,CarButton.pressed.b,CarButton.pressed.a);
+CarButton.defaultColor=CarButton.pressed;
 else if(UIButton.current.name=="GarageButton")
-GarageButton.defaultColor=new Color(GarageButton.pressed.r,GarageButton.pressed.g,GarageButton.pressed.b,GarageButton.pressed.a);
+GarageButton.defaultColor=GarageButton.pressed;
 else if(UIButton.current.name=="OptionButton")
-OptionButton.defaultColor=new Color(OptionButton.pressed.r,OptionButton.pressed.g,OptionButton.pressed.b,OptionButton.pressed.a);
+OptionButton.defaultColor=OptionButton.pressed;
 }
 
 public void CloseParent(GameObject obj)

@@ -27,7 +27,7 @@ public class GetMyCarStyle : MonoBehaviour {
 		{
 		string[] mycolorcount = message.Split(new char[] { ',' });
 		
-			Color mycolor= new Color(1,1,1,1);;
+			Color mycolor= Color.white;
 			Color[] colors = new Color[6];
 	
 		foreach (string mycolors in mycolorcount)

@@ -86,12 +86,12 @@ public class OptionMenu : MonoBehaviour {
 		// The chosen button takes Acc's pressed color, and the other goes back to white.
 		if (UIButton.current.name == "Acc") {
 			
-			Acc.defaultColor = new Color(Acc.pressed.r,Acc.pressed.g,Acc.pressed.b,Acc.pressed.a);
-			Arrow.defaultColor = new Color(1,1,1,1);
+			Acc.defaultColor = Acc.pressed;
+			Arrow.defaultColor = Color.white;
 		}
 		if (UIButton.current.name == "Arrow") {
-			Acc.defaultColor = new Color(1,1,1,1);
-			Arrow.defaultColor = new Color(Acc.pressed.r,Acc.pressed.g,Acc.pressed.b,Acc.pressed.a);
+			Acc.defaultColor = Color.white;
+			Arrow.defaultColor = Acc.pressed;
 		}
 	}
 	

@@ -31,7 +31,7 @@ public class ReturnPosition : MonoBehaviour {
 	void ReturnMyPos(){
 		CurrentPos.position = FirstPos;
 		CurrentPos.eulerAngles = FirstRot;
-		gameObject.rigidbody.angularVelocity = new Vector3 (0, 0, 0);
-		gameObject.rigidbody.velocity = new Vector3 (0, 0, 0);
+		gameObject.rigidbody.angularVelocity = Vector3.zero;
+		gameObject.rigidbody.velocity = Vector3.zero;
 	}
 }

@@ -18,6 +18,7 @@ namespace UnityEngine
 
 	public record struct Color(float r, float g, float b, float a)
 	{
+		public static Color white => new Color(1, 1, 1, 1);
 		public override string ToString() => string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
 	}
 
