@@ -32,7 +32,7 @@ public GameObject MessageCarSelect;
 public GameObject MyColorPalet;
 public UILabel MyColorPaletInfoText;
 private GetMyCarStyle mstyle;
-private Material Car_Body_Material;
+private Material SelectedMaterial;
 
 
 private int CarPrice;
@@ -49,8 +49,8 @@ private Color RJantColor;
 
 	
 	void  Start (){
-	 SoundInfo.Track1SoundName=false;
-	 SoundInfo.ArenaSoundName=false;
+	 SoundInfo.Track1SoundInfoShown=false;
+	 SoundInfo.ArenaSoundInfoShown=false;
 	 BestTime.text=Localization.Get("Besttime")+" : [ff9a19]"+PlayerPrefs.GetString("Track1BestTimeText","00:00");
 	 float bestdriftPoint=PlayerPrefs.GetFloat("ArenaDriftPoint",0.0f);
 	 BestDriftLabel.text=Localization.Get("BestDrift")+" : [ff9a19]"+bestdriftPoint.ToString("00");
@@ -308,19 +308,19 @@ public void ColorChangeObject()
 	
 	
 		if(mcolorstring=="BodyButton")
-		{Car_Body_Material=BackBodyMaterial;MyColorPaletInfoText.text=Localization.Get("BodyColor");}
+		{SelectedMaterial=BackBodyMaterial;MyColorPaletInfoText.text=Localization.Get("BodyColor");}
 		else if(mcolorstring=="JantButton")
-		{Car_Body_Material=BackJantMaterial;MyColorPaletInfoText.text=Localization.Get("RimColor");}
+		{SelectedMaterial=BackJantMaterial;MyColorPaletInfoText.text=Localization.Get("RimColor");}
 		else if(mcolorstring=="DiskButton")
-		{Car_Body_Material=BackDiskMaterial;MyColorPaletInfoText.text=Localization.Get("DiscColor");}
+		{SelectedMaterial=BackDiskMaterial;MyColorPaletInfoText.text=Localization.Get("DiscColor");}
 	
 	
 	MyColorPalet.SetActive(true);
 }
 public void ColorPalet(UIButtonColor mColors)
 {
-	Car_Body_Material.color=mColors.hover;
-	Car_Body_Material.SetColor("_ReflectColor",mColors.pressed);
+	SelectedMaterial.color=mColors.hover;
+	SelectedMaterial.SetColor("_ReflectColor",mColors.pressed);
 }
 
 public void ModifyCancel()

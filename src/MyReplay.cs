@@ -4,14 +4,14 @@ using System.Collections;
 public class MyReplay : MonoBehaviour {
 
 	public Transform replayObj;
-	private int i;
+	private int recorded;
 
 	public bool play = false;
 
 	public System.Collections.ArrayList arrayList = new System.Collections.ArrayList();
 
-	Vector3[] t_array = new Vector3[60000];
-	Vector3[] t_array2 = new Vector3[60000];
+	Vector3[] positions = new Vector3[60000];
+	Vector3[] angles = new Vector3[60000];
 
 
 		void Start () 
@@ -19,7 +19,7 @@ public class MyReplay : MonoBehaviour {
 
 	}
 
-	private int r;
+	private int played;
 
 	/// <summary>
 	/// Recording stores the poses in turn until the arrays are full. Playback reads them in turn
@@ -27,18 +27,18 @@ public class MyReplay : MonoBehaviour {
 	/// </summary>
 	void FixedUpdate () {
 		if (play == false) {
-			if (i == t_array.Length - 1)
+			if (recorded == positions.Length - 1)
 				return;
-			i++;
-			t_array [i] = replayObj.position;
-			t_array2 [i] = replayObj.localEulerAngles;
+			recorded++;
+			positions [recorded] = replayObj.position;
+			angles [recorded] = replayObj.localEulerAngles;
 
 		} 
 		else {
-			if (r < i)
-				r++;
-			transform.position = t_array [r];
-			transform.localEulerAngles = t_array2 [r];
+			if (played < recorded)
+				played++;
+			transform.position = positions [played];
+			transform.localEulerAngles = angles [played];
 		}
 	}
 
